@@ -51,7 +51,7 @@ public partial class Scheduler : Form
 
 		// When more than one process runs under the scheduler name, the one with the latest start
 		// time is kept and every other is killed.
-		Process [] processes = Process.GetProcessesByName( Info.getSchedulerName() );
+		Process [] processes = Process.GetProcessesByName( Info.getSchedulerProgName() );
 		if ( processes.Length > 1 )
 		{
 			Process oldestProcess = null;
@@ -292,7 +292,7 @@ public partial class Scheduler : Form
     //---------------------------------------------------------------------
 
     [STAThread]
-	public static void main( String[] args )
+	public static void Main( String[] args )
 	{
 		// Windows Forms needs the single-threaded apartment set by STAThread.
 		Application.Run( new Scheduler( args ) );

@@ -76,6 +76,14 @@ public class Info
     return "Scheduler";
   }
 
+  /// <summary>
+  /// The name the Scheduler used for itself; the same as getSchedulerProgName.
+  /// </summary>
+  public static String getSchedulerName()
+  {
+    return getSchedulerProgName();
+  }
+
   public static String getSchedulerExe()
   {
     // Unlike the main program, the scheduler executable carries no group prefix: "Scheduler.exe".

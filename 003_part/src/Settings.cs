@@ -403,7 +403,7 @@ public class Settings : System.Windows.Forms.Form
 		// The startup entry is set or removed on every save, so it always matches the checkbox.
 		if (this.startupCheckbox.Checked)
 		{
-			Reg.setStartup(Info.getProgName(), programDirectory+Info.getProgramExe());
+			Reg.setStartup(Info.getProgName(), programDirectory+Info.getSchedulerExe());
 		}
 		else
 		{
