@@ -33,7 +33,7 @@ public partial class Scheduler
         string tempDir = Path.Combine(Path.GetTempPath(), name + "_" + java.lang.System.currentTimeMillis());
         try
         {
-            this.downloadSiteFolder("ftp://" + domain + "/" + path.Trim('/'), tempDir,
+            this.downloadSiteFolder(("ftp://" + domain + "/" + path.Trim('/')).TrimEnd('/'), tempDir,
                                     new NetworkCredential(username, password), recursive);
             written = this.zipFolder(tempDir, to, name, overwrite, true);
         }
