@@ -165,6 +165,27 @@ public class SchedulerTests : IDisposable
         Assert.Empty(Directory.GetDirectories(Path.GetTempPath(), "all_*"));
     }
 
+    [Fact]
+    public void AfterAnFtpJobAFolderThatCannotBeEmptiedIsLeftAndTheEmptyOnesAreDeleted()
+    {
+        // As after a download that broke off midway: kept/ holds a file that no list names.
+        Directory.CreateDirectory(work + "/temp/sub");
+        Directory.CreateDirectory(work + "/kept");
+        File.WriteAllText(work + "/kept/part.txt", "pa");
+        java.util.Vector dirs = new java.util.Vector();
+        dirs.addElement(work + "/temp");
+        dirs.addElement(work + "/temp/sub");
+        dirs.addElement(work + "/kept");
+        scheduler = new Scheduler(new string[0]);
+        System.Threading.Thread deleting = new System.Threading.Thread(() => invoke(scheduler, "deleteDirectories", dirs));
+        deleting.IsBackground = true;
+        deleting.Start();
+
+        Assert.True(deleting.Join(10000));
+        Assert.False(Directory.Exists(work + "/temp"));
+        Assert.True(File.Exists(work + "/kept/part.txt"));
+    }
+
     private static bool listening(int port)
     {
         try

@@ -272,10 +272,12 @@ public partial class Scheduler : Form
     private void deleteDirectories(Vector dirVector)
     {
         // Only empty directories are deleted, so children go before parents, and passes repeat
-        // until the vector is empty. Removing shifts the next entry into slot i, so that entry
-        // waits for the next pass.
-        while(dirVector.size() > 0)
+        // until the vector is empty or a pass deletes none; a directory that cannot be emptied is
+        // left. Removing shifts the next entry into slot i, so that entry waits for the next pass.
+        int left = -1;
+        while(dirVector.size() > 0 && dirVector.size() != left)
         {
+            left = dirVector.size();
             for (int i = 0; i < dirVector.size(); i++)
             {
                 java.io.File dir = new java.io.File(dirVector.elementAt(i).ToString());

@@ -92,7 +92,7 @@ public class Settings : System.Windows.Forms.Form
 				}
 				else if (field.Equals("showToolTips"))
 				{
-					// This is inverted compared with the other fields because the checkbox starts
+					// This is inverted compared with the unchecked fields because the checkbox starts
 					// checked. Any value other than "true" clears it.
 					if (!val.Equals("true"))
 					{
@@ -115,9 +115,10 @@ public class Settings : System.Windows.Forms.Form
 				}
 				else if (field.Equals("showBackupDialog"))
 				{
-					if (val.Equals("true"))
+					// Inverted like showToolTips, as this checkbox starts checked too.
+					if (!val.Equals("true"))
 					{
-						this.showDialogCheckbox.Checked = true;
+						this.showDialogCheckbox.Checked = false;
 					}
 				}
 			}
