@@ -138,15 +138,10 @@ public class SchedulerTests : IDisposable
         Directory.CreateDirectory(work + "/site/sub");
         File.WriteAllText(work + "/site/top.txt", "top");
         File.WriteAllText(work + "/site/sub/deep file.txt", "deep");
-        TcpListener free = new TcpListener(System.Net.IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-            "-m pyftpdlib -i 127.0.0.1 -p " + port + " -u user -P secret -d " + work + "/site") { UseShellExecute = false });
+        int port;
+        Process server = serve(out port);
         try
         {
-            for (int i = 0; i < 100 && !listening(port); i++) System.Threading.Thread.Sleep(100);
             string site = "|0|127.0.0.1:" + port + "|" + work + "/dest|true|1|Day(s)|0|";
             tick("all" + site + "true||user|" + Crypt.encrypt("secret") + "|ftp|",
                  "top" + site + "false|/|user|" + Crypt.encrypt("secret") + "|ftp|",
@@ -184,6 +179,41 @@ public class SchedulerTests : IDisposable
         Assert.True(deleting.Join(10000));
         Assert.False(Directory.Exists(work + "/temp"));
         Assert.True(File.Exists(work + "/kept/part.txt"));
+    }
+
+    [Fact]
+    public void AnFtpDownloadThatBreaksOffLeavesNoTemporaryFiles()
+    {
+        Directory.CreateDirectory(work + "/site");
+        using (FileStream big = File.Create(work + "/site/big.bin")) big.SetLength(1L << 32);
+        int port;
+        Process server = serve(out port);
+        // Stops the server once the download is under way.
+        System.Threading.Thread breaker = new System.Threading.Thread(() =>
+        {
+            while (!Directory.GetDirectories(Path.GetTempPath(), "broken_*")
+                       .Any(d => File.Exists(d + "/big.bin") && new FileInfo(d + "/big.bin").Length > 50000000))
+                System.Threading.Thread.Sleep(20);
+            server.Kill();
+        });
+        breaker.IsBackground = true;
+        breaker.Start();
+        tick("broken|0|127.0.0.1:" + port + "|" + work + "/dest|true|1|Day(s)|0|true||user|" + Crypt.encrypt("secret") + "|ftp|");
+
+        Assert.True(server.HasExited);
+        Assert.Empty(Directory.GetDirectories(Path.GetTempPath(), "broken_*"));
+    }
+
+    private Process serve(out int port)
+    {
+        TcpListener free = new TcpListener(System.Net.IPAddress.Loopback, 0);
+        free.Start();
+        port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
+            "-m pyftpdlib -i 127.0.0.1 -p " + port + " -u user -P secret -d " + work + "/site") { UseShellExecute = false });
+        for (int i = 0; i < 100 && !listening(port); i++) System.Threading.Thread.Sleep(100);
+        return server;
     }
 
     private static bool listening(int port)

@@ -88,6 +88,8 @@ public partial class Scheduler
                 }
                 continue;
             }
+            // Listed before the download, so a file that a broken transfer leaves is deleted too.
+            siteFiles.addElement(fileName);
             try
             {
                 FtpWebRequest download = this.makeRequest(fileUrl, WebRequestMethods.Ftp.DownloadFile, login);
@@ -96,7 +98,6 @@ public partial class Scheduler
                 {
                     input.CopyTo(output);
                 }
-                siteFiles.addElement(fileName);
                 numOfSiteFiles++;
                 this.runningLabel.Text = "Downloaded " + numOfSiteFiles + " file(s)";
                 this.Update();
