@@ -139,14 +139,14 @@ namespace ftp
 			socket = null;
 			ioexception = null;
 
-			java.lang.Thread w = new MakeSocketThread(this);
+			java.lang.Thread worker = new MakeSocketThread(this);
 
 
-			w.setName("MakeSocketThread");
+			worker.setName("MakeSocketThread");
 			// As a daemon, a worker still blocked in a connect does not keep the process alive
 			// after everything else ends.
-			w.setDaemon(true);
-			w.start();
+			worker.setDaemon(true);
+			worker.start();
 
 			// An interrupt while waiting is swallowed and execution falls through to the checks
 			// below, so it usually surfaces as the timeout error.
@@ -154,22 +154,22 @@ namespace ftp
 			{
 				// Waits at most timeout milliseconds; under Java's join, a timeout of 0 waits
 				// until the worker finishes.
-				w.join(timeout);
+				worker.join(timeout);
 			}
 			catch (java.lang.InterruptedException)
 			{
 			}
 			// The worker is stopped whether or not it finished; for a worker that already returned
 			// this has no effect.
-			w.stop();
+			worker.stop();
 
 			// The worker sets at most one of the two fields, so a connection error is passed on
 			// unchanged ahead of any timeout report.
-			if ((object) ioexception != null)
+			if (ioexception != null)
 				throw ioexception;
 			// Neither field set means the worker did not finish within the timeout, or ended on
 			// something other than an IOException.
-			if ((object) socket == null)
+			if (socket == null)
 			{
 				throw new java.io.InterruptedIOException("Operation timed out");
 			}
