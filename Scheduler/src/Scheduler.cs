@@ -54,17 +54,17 @@ public partial class Scheduler : Form
 		Process [] processes = Process.GetProcessesByName( Info.getSchedulerProgName() );
 		if ( processes.Length > 1 )
 		{
-			Process oldestProcess = null;
+			Process newestProcess = null;
 			for ( int i = 0; i < processes.Length; i++ )
 			{
-				if ( oldestProcess == null || DateTime.Compare( processes[i].StartTime, oldestProcess.StartTime ) > 0 )
+				if ( newestProcess == null || DateTime.Compare( processes[i].StartTime, newestProcess.StartTime ) > 0 )
 				{
-					oldestProcess = processes[i];
+					newestProcess = processes[i];
 				}
 			}
 			for ( int i = 0; i < processes.Length; i++ )
 			{
-				if ( processes[i] != oldestProcess )
+				if ( processes[i] != newestProcess )
 				{
 					processes[i].Kill();
 				}
@@ -152,9 +152,7 @@ public partial class Scheduler : Form
 
     private void timer_Tick(object sender, EventArgs e)
     {
-        long currTime = 0;
-
-	    currTime = java.lang.System.currentTimeMillis();
+	    long currTime = java.lang.System.currentTimeMillis();
 	    // The schedule is reread on every tick (every 10 seconds), so edits to the file take
 	    // effect without a restart.
 	    this.updateScheduleList();
