@@ -655,11 +655,11 @@ public class Details : System.Windows.Forms.Form
                         dateCombo.SelectedItem + "|" + (String)userSched.elementAt(7) + "|" +
                         recursiveCheckbox.Checked.ToString().ToLower() + "|");
                 newSched.addElement(toEdit.Text);
-                newSched.addElement("" + overwriteCheckbox.Checked.ToString().ToLower());
+                newSched.addElement(overwriteCheckbox.Checked.ToString().ToLower());
                 newSched.addElement(dateEdit.Text);
                 newSched.addElement("" + dateCombo.SelectedItem);
                 newSched.addElement((String)userSched.elementAt(7));
-                newSched.addElement("" + recursiveCheckbox.Checked.ToString().ToLower());
+                newSched.addElement(recursiveCheckbox.Checked.ToString().ToLower());
                 if (((String)userSched.lastElement()).Equals("ftp"))
                 {   //its an ftp transfer
                     PrintFile.println(pathEdit.Text + "|" + usernameEdit.Text + "|" +
